@@ -339,7 +339,7 @@ namespace TALLENEX.DSTV
             {
                 string directory = Path.GetDirectoryName(outputFileName);
 
-                if (!Directory.Exists(directory))
+                if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
                 {
                     Directory.CreateDirectory(directory);
                 }

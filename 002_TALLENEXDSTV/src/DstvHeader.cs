@@ -490,17 +490,16 @@ namespace TALLENEX.DSTV
             outputStream.WriteLine("  " + shapeDescription);
 
             StringBuilder lengthDescription = new StringBuilder();
-            // Branches on the static LengthOption, not the lengthOption parameter. The parameter
-            // has no effect on the output.
-            if (LengthOption == LengthSettings.LengthOutput.ACTUALLENGTH)
+            // Branches on the lengthOption parameter; callers may pass the static LengthOption.
+            if (lengthOption == LengthSettings.LengthOutput.ACTUALLENGTH)
             {
                 lengthDescription.Append("  " + Format.DblToString(Length, 9, ' ', 2));
             }
-            else if (LengthOption == LengthSettings.LengthOutput.EXTENDEDLENGTH)
+            else if (lengthOption == LengthSettings.LengthOutput.EXTENDEDLENGTH)
             {
                 lengthDescription.Append("  " + Format.DblToString(SawLength, 9, ' ', 2));
             }
-            else if (LengthOption == LengthSettings.LengthOutput.BOTHLENGTHS)
+            else if (lengthOption == LengthSettings.LengthOutput.BOTHLENGTHS)
             {
                 lengthDescription.Append("  " + Format.DblToString(Length, 9, ' ', 2));
                 // The saw length is appended after a comma only when it differs by more than 1
@@ -539,7 +538,7 @@ namespace TALLENEX.DSTV
         }
 
         /// <summary>
-        /// Determine the length to be included in the output file. Options are Normal Length, ExtendedLength or Both.
+        /// The default length to be included in the output file, for a caller to pass to Write. Options are Normal Length, ExtendedLength or Both.
         /// </summary>
         public static LengthSettings.LengthOutput LengthOption = LengthSettings.LengthOutput.BOTHLENGTHS;
     }

@@ -10,11 +10,7 @@ namespace LorviVia.BIMProject.RevitAddin
     using AC.Shared.Geometry.SolidModel;
     using Autodesk.Revit.DB;
     using Autodesk.Revit.UI;
-    using Workset = Autodesk.Revit.DB.Workset;
     using Face = Autodesk.Revit.DB.Face;
-    using PlanarFace = Autodesk.Revit.DB.PlanarFace;
-    using Point = AC.Shared.Geometry.Point;
-    using Polygon = AC.Shared.Geometry.Polygon;
     using Color = System.Drawing.Color;
     using Assembly = AC.Applications.StruWalker.Controls.Assembly;
     using Length = AC.Shared.Utility.Length;

@@ -1,0 +1,10 @@
+// A stand-in for the Revit API: a plain data holder that lets the add-in run without Revit.
+namespace Autodesk.Revit.DB
+{
+    /// <summary>
+    /// A level.
+    /// </summary>
+    public class Level : Element
+    {
+    }
+}

@@ -1,0 +1,49 @@
+namespace AC.Applications.StruWalker.Controls
+{
+    using System;
+
+    /// <summary>
+    /// The name of an attribute and the type of its values.
+    /// </summary>
+    [Serializable]
+    public class AttributeDefinition
+    {
+        #region Variables
+        /// <summary>
+        /// The assembly qualified name of the data type, since a Type itself is not serialisable.
+        /// </summary>
+        private readonly string mDataTypeName;
+        #endregion //Variables
+
+        #region Constructors
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AttributeDefinition"/> class.
+        /// </summary>
+        /// <param name="name">The name.</param>
+        /// <param name="dataType">The type of its values.</param>
+        public AttributeDefinition(string name, Type dataType)
+        {
+            Name = name;
+            mDataTypeName = dataType.AssemblyQualifiedName;
+        }
+        #endregion //Constructors
+
+        #region Properties
+        /// <summary>
+        /// Gets the name.
+        /// </summary>
+        public string Name { get; private set; }
+
+        /// <summary>
+        /// Gets the type of its values.
+        /// </summary>
+        public Type DataType
+        {
+            get
+            {
+                return Type.GetType(mDataTypeName, true);
+            }
+        }
+        #endregion //Properties
+    }
+}

@@ -870,7 +870,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     Length length;
 
                     Parameter lengthParam = instance.get_Parameter(BuiltInParameter.STRUCTURAL_FRAME_CUT_LENGTH);
-                    if (lengthParam != null && !newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
+                    if (lengthParam != null && newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
                     {
                         double val = lengthParam.AsDouble();
                         newEntity.SetAttribute<Length>("length", (Length)(val * FootToMm));
@@ -878,7 +878,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     else
                     {
                         lengthParam = instance.get_Parameter(BuiltInParameter.INSTANCE_LENGTH_PARAM);
-                        if (lengthParam != null && !newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
+                        if (lengthParam != null && newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
                         {
                             double val = lengthParam.AsDouble();
                             newEntity.SetAttribute<Length>("length", (Length)(val * FootToMm));
@@ -1037,7 +1037,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     Length length;
 
                     Parameter param = instance.get_Parameter(BuiltInParameter.STRUCTURAL_FRAME_CUT_LENGTH);
-                    if (param != null && !newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
+                    if (param != null && newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
                     {
                         double val = param.AsDouble();
                         newEntity.SetAttribute<Length>("length", (Length)(val * FootToMm));
@@ -1045,7 +1045,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     else
                     {
                         param = instance.get_Parameter(BuiltInParameter.INSTANCE_LENGTH_PARAM);
-                        if (param != null && !newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
+                        if (param != null && newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
                         {
                             double val = param.AsDouble();
                             newEntity.SetAttribute<Length>("length", (Length)(val * FootToMm));
@@ -1493,7 +1493,7 @@ namespace LorviVia.BIMProject.RevitAddin
                             Length length;
 
                             Parameter param = element.get_Parameter(BuiltInParameter.STRUCTURAL_FRAME_CUT_LENGTH);
-                            if (param != null && !newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
+                            if (param != null && newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
                             {
                                 double val = param.AsDouble();
                                 newEntity.SetAttribute<Length>("length", (Length)(val * FootToMm));
@@ -1501,7 +1501,7 @@ namespace LorviVia.BIMProject.RevitAddin
                             else
                             {
                                 param = element.get_Parameter(BuiltInParameter.INSTANCE_LENGTH_PARAM);
-                                if (param != null && !newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
+                                if (param != null && newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
                                 {
                                     double val = param.AsDouble();
                                     newEntity.SetAttribute<Length>("length", (Length)(val * FootToMm));
@@ -1717,7 +1717,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     Length length;
 
                     Parameter p = wall.get_Parameter(BuiltInParameter.STRUCTURAL_FRAME_CUT_LENGTH);
-                    if (p != null && !newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
+                    if (p != null && newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
                     {
                         double val = p.AsDouble();
                         newEntity.SetAttribute<Length>("length", (Length)(val * FootToMm));
@@ -1725,7 +1725,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     else
                     {
                         p = wall.get_Parameter(BuiltInParameter.INSTANCE_LENGTH_PARAM);
-                        if (p != null && !newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
+                        if (p != null && newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
                         {
                             double val = p.AsDouble();
                             newEntity.SetAttribute<Length>("length", (Length)(val * FootToMm));

@@ -6,12 +6,8 @@ namespace Autodesk.Revit.DB
     /// <summary>
     /// Walks edge loops one at a time.
     /// </summary>
-    public class EdgeArrayArrayIterator
+    public class EdgeArrayArrayIterator : ArrayIterator
     {
-        #region Variables
-        private readonly IEnumerator mEnumerator;
-        #endregion
-
         #region Constructors
 
         /// <summary>
@@ -19,32 +15,8 @@ namespace Autodesk.Revit.DB
         /// </summary>
         /// <param name="enumerator">The enumerator of the edge loops.</param>
         public EdgeArrayArrayIterator(IEnumerator enumerator)
+            : base(enumerator)
         {
-            mEnumerator = enumerator;
-        }
-
-        #endregion
-
-        #region Properties
-
-        /// <summary>Gets the current item.</summary>
-        public object Current
-        {
-            get
-            {
-                return mEnumerator.Current;
-            }
-        }
-
-        #endregion
-
-        #region Functions
-
-        /// <summary>Moves to the next item.</summary>
-        /// <returns>False when there is none.</returns>
-        public bool MoveNext()
-        {
-            return mEnumerator.MoveNext();
         }
 
         #endregion

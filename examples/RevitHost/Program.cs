@@ -30,9 +30,7 @@ namespace RevitHost
             Directory.CreateDirectory(Path.GetDirectoryName(pathName));
             UIApplication application = SampleDocument.Create(pathName);
 
-            XElement addIn = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "LorviViaBIMProjectRevitAddin.addin")).Root.Element("AddIn");
-            System.Reflection.Assembly addInAssembly = System.Reflection.Assembly.LoadFrom(Path.Combine(AppContext.BaseDirectory, addIn.Element("Assembly").Value));
-            IExternalCommand command = (IExternalCommand)addInAssembly.CreateInstance(addIn.Element("FullClassName").Value);
+            IExternalCommand command = CreateCommand();
             string message = null;
             Result result = command.Execute(new ExternalCommandData { Application = application }, ref message, new ElementSet());
 
@@ -64,6 +62,18 @@ namespace RevitHost
             }
 
             return 0;
+        }
+
+        /// <summary>
+        /// Creates the command that the add-in's manifest names, from the assembly it names, as
+        /// Revit does.
+        /// </summary>
+        /// <returns>The command.</returns>
+        public static IExternalCommand CreateCommand()
+        {
+            XElement addIn = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "LorviViaBIMProjectRevitAddin.addin")).Root.Element("AddIn");
+            System.Reflection.Assembly addInAssembly = System.Reflection.Assembly.LoadFrom(Path.Combine(AppContext.BaseDirectory, addIn.Element("Assembly").Value));
+            return (IExternalCommand)addInAssembly.CreateInstance(addIn.Element("FullClassName").Value);
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace Tests.RevitAddin
         {
             string message = null;
             Assert.Equal(Result.Succeeded, command.Execute(new ExternalCommandData { Application = application }, ref message, new ElementSet()));
-            string fileName = Path.ChangeExtension(application.ActiveUIDocument.Document.PathName, ".bimreview");
+            string fileName = Path.ChangeExtension(application.ActiveUIDocument.Document.PathName, ExportCommand.FileExtension);
             try
             {
                 using (FileStream stream = File.OpenRead(fileName))

@@ -3,7 +3,6 @@ namespace Tests.RevitAddin
     using System;
     using System.IO;
     using System.Linq;
-    using System.Xml.Linq;
 
     using AC.Applications.StruWalker.Controls;
     using AC.Shared.Geometry;
@@ -37,10 +36,7 @@ namespace Tests.RevitAddin
             SampleDocument.Add(document, new Element { Geometry = SampleDocument.Box(0, 0, 0, 1), ViewSpecific = true }, "Detail", stairs);
             FamilyInstance mass = SampleDocument.Add(document, new FamilyInstance { Geometry = SampleDocument.Box(0, 0, 0, 1), Symbol = SampleDocument.Symbol(document, "Mass", "Mass") }, "Mass", document.Settings.Categories[BuiltInCategory.OST_Mass]);
 
-            XElement addIn = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "LorviViaBIMProjectRevitAddin.addin")).Root.Element("AddIn");
-            System.Reflection.Assembly addInAssembly = System.Reflection.Assembly.LoadFrom(Path.Combine(AppContext.BaseDirectory, addIn.Element("Assembly").Value));
-            IExternalCommand command = (IExternalCommand)addInAssembly.CreateInstance(addIn.Element("FullClassName").Value);
-            StruWalkerDocument written = Export.Run(application, command);
+            StruWalkerDocument written = Export.Run(application, Program.CreateCommand());
             Directory.Delete(Path.GetDirectoryName(pathName), true);
 
             Assert.Equal(StruWalkerDocument.DocumentType.BIMReview, written.Type);

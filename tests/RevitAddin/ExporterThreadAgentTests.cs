@@ -24,7 +24,7 @@ namespace Tests.RevitAddin
         public void WaitReturnsWhenNoThreadRuns()
         {
             UIApplication application = Export.NewApplication("Idle");
-            string fileName = Path.ChangeExtension(application.ActiveUIDocument.Document.PathName, ".bimreview");
+            string fileName = Path.ChangeExtension(application.ActiveUIDocument.Document.PathName, ExportCommand.FileExtension);
             ExporterThreadAgent agent = new ExporterThreadAgent(application.ActiveUIDocument, fileName);
             agent.WaitForFinish();
             Assert.False(agent.ThreadIsAlive);
@@ -48,7 +48,7 @@ namespace Tests.RevitAddin
         {
             UIApplication application = Export.NewApplication("Progress");
             application.ActiveUIDocument.Selection.SetElementIds(Enumerable.Range(1000, 180).Select(id => new ElementId(id)).ToList());
-            string fileName = Path.ChangeExtension(application.ActiveUIDocument.Document.PathName, ".bimreview");
+            string fileName = Path.ChangeExtension(application.ActiveUIDocument.Document.PathName, ExportCommand.FileExtension);
             ExporterThreadAgent agent = new ExporterThreadAgent(application.ActiveUIDocument, fileName);
 
             agent.Run("not a document");

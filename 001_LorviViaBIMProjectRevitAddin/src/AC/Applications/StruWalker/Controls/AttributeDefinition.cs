@@ -13,6 +13,12 @@ namespace AC.Applications.StruWalker.Controls
         /// The assembly qualified name of the data type, since a Type itself is not serialisable.
         /// </summary>
         private readonly string mDataTypeName;
+
+        /// <summary>
+        /// The data type, resolved from its name once after the definition is read back.
+        /// </summary>
+        [NonSerialized]
+        private Type mDataType;
         #endregion //Variables
 
         #region Constructors
@@ -24,6 +30,7 @@ namespace AC.Applications.StruWalker.Controls
         public AttributeDefinition(string name, Type dataType)
         {
             Name = name;
+            mDataType = dataType;
             mDataTypeName = dataType.AssemblyQualifiedName;
         }
         #endregion //Constructors
@@ -41,7 +48,12 @@ namespace AC.Applications.StruWalker.Controls
         {
             get
             {
-                return Type.GetType(mDataTypeName, true);
+                if (mDataType == null)
+                {
+                    mDataType = Type.GetType(mDataTypeName, true);
+                }
+
+                return mDataType;
             }
         }
         #endregion //Properties

@@ -169,9 +169,8 @@ namespace TALLENEX.DSTV
                     if (!parsedExtraData)
                         mBlockType = BlockType.Invalid;
                 }
-                // This is true whenever a list is given and no marking data parse failed, even if
-                // the first line was not a begin line.
-                success = parsedExtraData;
+                // Only a begin line whose extra data parsed counts as success.
+                success = parsedExtraData && boundary == Boundary.Begin;
             }
 
             return success;

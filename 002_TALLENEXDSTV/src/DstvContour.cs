@@ -392,10 +392,10 @@ namespace TALLENEX.DSTV
                 if (isCenterFound == true)
                 {
                     Int32 isLeftToRight = Math.Sign(nextPoint.X - currentPoint.X);
-                    // For an arc, the side of the centre is picked by the direction of travel. The
-                    // square root is NaN when xValue lies more than r from xc. When no centre is
-                    // found, y stays 0.
-                    yValue = yc + isLeftToRight * Math.Sqrt(r * r - (xValue - xc) * (xValue - xc));
+                    // For an arc, the side of the centre is picked by the direction of travel and
+                    // the sign of the radius. The square root is NaN when xValue lies more than r
+                    // from xc. When no centre is found, y stays 0.
+                    yValue = yc + Math.Sign(r) * isLeftToRight * Math.Sqrt(r * r - (xValue - xc) * (xValue - xc));
                 }
             }
             else

@@ -119,10 +119,9 @@ namespace TALLENEX.DSTV
 
             set
             {
-                // Only a List<DstvContour> is kept by this setter; any other IList implementation
-                // becomes null through the as cast, and later reads of Count or Write loops depend
-                // on a non-null list.
-                this.mExternalContours = value as List<DstvContour>;
+                // A List<DstvContour> is kept as it is; any other IList implementation is copied
+                // into a new list.
+                this.mExternalContours = value as List<DstvContour> ?? value?.ToList();
             }
         }
 
@@ -138,9 +137,9 @@ namespace TALLENEX.DSTV
 
             set
             {
-                // Assign a List<DstvHole>; any other IList implementation is stored as null by the
-                // as cast, and ProcessHoles then calls AddRange on it.
-                this.mHoles = value as List<DstvHole>;
+                // A List<DstvHole> is kept as it is; any other IList implementation is copied into
+                // a new list.
+                this.mHoles = value as List<DstvHole> ?? value?.ToList();
             }
         }
 
@@ -156,9 +155,9 @@ namespace TALLENEX.DSTV
 
             set
             {
-                // Assign a List<DstvContour>; any other IList implementation is stored as null by
-                // the as cast.
-                this.mInternalContours = value as List<DstvContour>;
+                // A List<DstvContour> is kept as it is; any other IList implementation is copied
+                // into a new list.
+                this.mInternalContours = value as List<DstvContour> ?? value?.ToList();
             }
         }
         
@@ -174,9 +173,9 @@ namespace TALLENEX.DSTV
 
             set
             {
-                // Assign a List<DstvScribeContour>; any other IList implementation is stored as
-                // null by the as cast.
-                this.mMarkContours = value as List<DstvScribeContour>;
+                // A List<DstvScribeContour> is kept as it is; any other IList implementation is
+                // copied into a new list.
+                this.mMarkContours = value as List<DstvScribeContour> ?? value?.ToList();
             }
         }
 
@@ -192,9 +191,9 @@ namespace TALLENEX.DSTV
 
             set
             {
-                // Assign a List<DstvSLPolyLine>; any other IList implementation is stored as null
-                // by the as cast.
-                this.mSlotLines = value as List<DstvSLPolyLine>;
+                // A List<DstvSLPolyLine> is kept as it is; any other IList implementation is
+                // copied into a new list.
+                this.mSlotLines = value as List<DstvSLPolyLine> ?? value?.ToList();
             }
         }
 
@@ -210,9 +209,9 @@ namespace TALLENEX.DSTV
 
             set
             {
-                // Assign a List<DstvStamp>; any other IList implementation is stored as null by
-                // the as cast.
-                this.mStampLists = value as List<DstvStamp>;
+                // A List<DstvStamp> is kept as it is; any other IList implementation is copied
+                // into a new list.
+                this.mStampLists = value as List<DstvStamp> ?? value?.ToList();
             }
         }
 
@@ -393,6 +392,8 @@ namespace TALLENEX.DSTV
             }
             catch (Exception)
             {
+                // The caller is told that the file was not written whole.
+                throw;
             }
             finally
             {
@@ -881,7 +882,7 @@ namespace TALLENEX.DSTV
                     oppFace = Face.Fabout;
                     break;
                 case Face.Fcaboutdown:
-                    oppFace = Face.Fcaboutleft;
+                    oppFace = Face.Fcaboutup;
                     break;
                 default:
                     oppFace = default(StruCam.Face);

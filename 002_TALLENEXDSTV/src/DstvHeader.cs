@@ -34,9 +34,7 @@ namespace TALLENEX.DSTV
         /// </summary>
        public DstvHeader()
         {
-            // Always four entries, each starting as an empty string. Equals walks this array by
-            // its own length and indexes the other header's array, so both headers need at least
-            // this many entries.
+            // Always four entries, each starting as an empty string.
             TextInformation = new string[4];
             for (int i = 0; i < 4; i++)
             {
@@ -127,8 +125,7 @@ namespace TALLENEX.DSTV
         {
             get
             {
-                // An unset saw length reads as 0, so BOTHLENGTHS output compares Length against 0
-                // and writes the second value whenever Length exceeds 1.
+                // An unset saw length reads as 0; BOTHLENGTHS output then writes Length alone.
                 if (mSawLength.HasValue)
                 {
                     return mSawLength.Value;
@@ -425,9 +422,13 @@ namespace TALLENEX.DSTV
                 same = false;
             }
 
-            // Loops over this header's entries only; a shorter array in the other header throws
-            // IndexOutOfRangeException, and extra entries there are ignored.
-            for (int i = 0; i < TextInformation.Length; i++)
+            // Headers with a different number of text entries differ.
+            if (TextInformation.Length != otherObject.TextInformation.Length)
+            {
+                same = false;
+            }
+
+            for (int i = 0; same && i < TextInformation.Length; i++)
             {
                 if (string.Compare(TextInformation[i], otherObject.TextInformation[i], StringComparison.Ordinal) != 0)
                 {
@@ -502,10 +503,10 @@ namespace TALLENEX.DSTV
             else if (lengthOption == LengthSettings.LengthOutput.BOTHLENGTHS)
             {
                 lengthDescription.Append("  " + Format.DblToString(Length, 9, ' ', 2));
-                // The saw length is appended after a comma only when it differs by more than 1
-                // unit, e.g. 6000 and 6000.5 give one value, while 6000 and 6010 give
+                // The saw length is appended after a comma only when it was set and differs by
+                // more than 1 unit, e.g. 6000 and 6000.5 give one value, while 6000 and 6010 give
                 // "6000.00,6010.00".
-                if (Math.Abs(Length - SawLength) > 1.0)
+                if (mSawLength.HasValue && Math.Abs(Length - SawLength) > 1.0)
                 {
                     lengthDescription.Append("," + Format.DblToString(SawLength, 9, ' ', 2));
                 }

@@ -99,12 +99,10 @@ namespace TALLENEX.DSTV
         /// <returns>Hash code for this ScribePoint.</returns> 
         public override int GetHashCode()
         {
-            // The hash uses only the truncated X, so points that are equal within tolerance can
-            // still hash differently when X falls on either side of an integer, e.g. 4.9999 and
-            // 5.0001.
+            // Every point hashes to the same value, so points that are equal within tolerance
+            // always land together.
             const int MAGIC_NUMBER = 13;
             int hashcode = MAGIC_NUMBER;
-            hashcode = hashcode * 397 ^ (int)(X);
             return hashcode;
         }
 

@@ -62,10 +62,13 @@ namespace DstvExample
             data.StampLists.Add(new DstvStamp { Face = Face.Fabout, X = 100, Y = 150, TextHeight = 10, Text = "B1" });
 
             string fileName = args[0];
-            data.Write(fileName, true, true, DstvHeader.LengthOption, 2, "1.0");
-            if (!File.Exists(fileName))
+            try
             {
-                Console.Error.WriteLine("The file was not written: " + fileName);
+                data.Write(fileName, true, true, DstvHeader.LengthOption, 2, "1.0");
+            }
+            catch (Exception exception) when (exception is IOException || exception is UnauthorizedAccessException)
+            {
+                Console.Error.WriteLine("The file was not written: " + exception.Message);
                 return 1;
             }
 

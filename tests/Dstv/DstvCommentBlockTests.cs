@@ -87,7 +87,8 @@ namespace Tests.Dstv
         }
 
         /// <summary>
-        /// A hole group block needs only its begin line.
+        /// A hole group block needs only its begin line; an end line or a plain comment is no
+        /// block.
         /// </summary>
         [Fact]
         public void HoleGroupBlockNeedsNoData()
@@ -97,6 +98,8 @@ namespace Tests.Dstv
             Assert.Equal(DstvCommentBlock.BlockType.VerticalHoleGroup, block.TypeOfBlock);
             Assert.Null(block.BlockData);
             Assert.False(block.ParseBeginBlock(null));
+            Assert.False(new DstvCommentBlock().ParseBeginBlock(new List<string> { "** STRUMIS_END_HOLE_GROUP_VERTICAL****" }));
+            Assert.False(new DstvCommentBlock().ParseBeginBlock(new List<string> { "** PART B1" }));
         }
 
         #endregion

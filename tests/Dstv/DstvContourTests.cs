@@ -60,16 +60,19 @@ namespace Tests.Dstv
         }
 
         /// <summary>
-        /// Trimming an arc keeps its radius on the cut piece, with the cut points on the arc.
+        /// Trimming an arc keeps its radius on the cut piece, with the cut points on the arc, on
+        /// the side that the sign of the radius gives.
         /// </summary>
         [Fact]
         public void TrimKeepsArcs()
         {
             DstvContour halfDisc = CreateContour(Tuple.Create(0.0, 0.0, 5.0), Tuple.Create(10.0, 0.0, 0.0), Tuple.Create(0.0, 0.0, 0.0));
+            DstvContour lowerHalfDisc = CreateContour(Tuple.Create(0.0, 0.0, -5.0), Tuple.Create(10.0, 0.0, 0.0), Tuple.Create(0.0, 0.0, 0.0));
 
             DstvContour trimmed = halfDisc.Trim(2, 8);
 
             Assert.Equal(new[] { "2,4,5", "8,4,0", "8,0,0", "2,0,0", "2,4,0" }, Points(trimmed));
+            Assert.Equal(new[] { "2,-4,-5", "8,-4,0", "8,0,0", "2,0,0", "2,-4,0" }, Points(lowerHalfDisc.Trim(2, 8)));
         }
 
         /// <summary>

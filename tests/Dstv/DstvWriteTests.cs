@@ -135,14 +135,15 @@ namespace Tests.Dstv
         /// written when comments are off.
         /// </summary>
         /// <param name="option">The length option.</param>
-        /// <param name="sawLength">The saw length of the part.</param>
+        /// <param name="sawLength">The saw length of the part, or null for none.</param>
         /// <param name="expected">The expected length line.</param>
         [Theory]
-        [InlineData(LengthOutput.ACTUALLENGTH, 6010, "    6000.00")]
-        [InlineData(LengthOutput.EXTENDEDLENGTH, 6010, "    6010.00")]
-        [InlineData(LengthOutput.BOTHLENGTHS, 6010, "    6000.00,  6010.00")]
+        [InlineData(LengthOutput.ACTUALLENGTH, 6010.0, "    6000.00")]
+        [InlineData(LengthOutput.EXTENDEDLENGTH, 6010.0, "    6010.00")]
+        [InlineData(LengthOutput.BOTHLENGTHS, 6010.0, "    6000.00,  6010.00")]
         [InlineData(LengthOutput.BOTHLENGTHS, 6000.5, "    6000.00")]
-        public void WriteFollowsTheLengthOption(LengthOutput option, double sawLength, string expected)
+        [InlineData(LengthOutput.BOTHLENGTHS, null, "    6000.00")]
+        public void WriteFollowsTheLengthOption(LengthOutput option, double? sawLength, string expected)
         {
             DstvData data = CreatePart(6000, sawLength);
             string fileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".nc1");
@@ -154,6 +155,17 @@ namespace Tests.Dstv
             Assert.Equal("  I", lines[8]);
             Assert.Equal(expected, lines[9]);
             Assert.Equal("EN", lines[lines.Length - 1]);
+        }
+
+        /// <summary>
+        /// A file that cannot be made is reported by an exception.
+        /// </summary>
+        [Fact]
+        public void WriteThrowsWhenTheFileCannotBeMade()
+        {
+            string notAFolder = Path.GetTempFileName();
+            Assert.ThrowsAny<IOException>(() => CreatePart(6000, 6000).Write(Path.Combine(notAFolder, "B1.nc1"), true, false, LengthOutput.ACTUALLENGTH, 2, "1.0"));
+            File.Delete(notAFolder);
         }
 
         /// <summary>
@@ -181,9 +193,9 @@ namespace Tests.Dstv
         /// A part with a filled header for an I profile.
         /// </summary>
         /// <param name="length">The length.</param>
-        /// <param name="sawLength">The saw length.</param>
+        /// <param name="sawLength">The saw length, or null to leave it unset.</param>
         /// <returns>The part.</returns>
-        internal static DstvData CreatePart(double length, double sawLength)
+        internal static DstvData CreatePart(double length, double? sawLength)
         {
             var data = new DstvData();
             data.Header.OrderIdentification = "O1";
@@ -195,7 +207,11 @@ namespace Tests.Dstv
             data.Header.ProfileName = "UB203";
             data.Header.Shape = DstvUtility.Shape.I;
             data.Header.Length = length;
-            data.Header.SawLength = sawLength;
+            if (sawLength.HasValue)
+            {
+                data.Header.SawLength = sawLength.Value;
+            }
+
             data.Header.ProfileHeight = 200;
             data.Header.FlangeWidth = 100;
             data.Header.FlangeThickness = 8;

@@ -27,7 +27,7 @@ namespace LorviVia.BIMProject.RevitAddin
         /// <param name="commandData">What Revit hands to the command.</param>
         /// <param name="message">A message back to the user.</param>
         /// <param name="elements">Elements to show to the user.</param>
-        /// <returns>Succeeded.</returns>
+        /// <returns>Succeeded, or Failed with the message when the export threw.</returns>
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             UIDocument uiDocument = commandData.Application.ActiveUIDocument;
@@ -36,6 +36,11 @@ namespace LorviVia.BIMProject.RevitAddin
             ExporterThreadAgent agent = new ExporterThreadAgent(uiDocument, fileName);
             agent.Start();
             agent.WaitForFinish();
+            if (agent.Error != null)
+            {
+                message = agent.Error.Message;
+                return Result.Failed;
+            }
 
             return Result.Succeeded;
         }

@@ -57,6 +57,15 @@ namespace LorviVia.BIMProject.RevitAddin
             get;
             set;
         }
+
+        /// <summary>
+        /// The exception that ended the export, or null.
+        /// </summary>
+        public Exception Error
+        {
+            get;
+            private set;
+        }
         #endregion //Properties
 
         #region Functions
@@ -135,8 +144,9 @@ namespace LorviVia.BIMProject.RevitAddin
             }
             catch (Exception ex)
             {
-                // Rethrowing on the worker thread leaves the exception unhandled on that thread.
-                throw ex;
+                // Kept for the caller: an exception left unhandled on the worker thread would end
+                // the host.
+                Error = ex;
             }
         }
         #endregion //Functions
@@ -897,7 +907,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     // Structural column with analytical model attached
                     if (instance.Category != null && instance.Category.Id.Equals(revitDocument.Document.Settings.Categories[BuiltInCategory.OST_StructuralColumns].Id))
                     {
-                        lengthParam = instance.GetAnalyticalModel().get_Parameter(BuiltInParameter.GENERIC_LENGTH);
+                        lengthParam = instance.GetAnalyticalModel()?.get_Parameter(BuiltInParameter.GENERIC_LENGTH);
                         if (lengthParam != null)
                         {
                             double val = lengthParam.AsDouble();
@@ -1073,7 +1083,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     // Structural column with analytical model attached
                     if (instance.Category != null && instance.Category.Id.Equals(revitDocument.Document.Settings.Categories[BuiltInCategory.OST_StructuralColumns].Id))
                     {
-                        param = instance.GetAnalyticalModel().get_Parameter(BuiltInParameter.GENERIC_LENGTH);
+                        param = instance.GetAnalyticalModel()?.get_Parameter(BuiltInParameter.GENERIC_LENGTH);
                         if (param != null)
                         {
                             double val = param.AsDouble();
@@ -1346,7 +1356,7 @@ namespace LorviVia.BIMProject.RevitAddin
                 // Structural column with analytical model attached
                 if (element.Category != null && element.Category.Id.Equals(revitDocument.Document.Settings.Categories[BuiltInCategory.OST_StructuralColumns].Id))
                 {
-                    param = element.GetAnalyticalModel().get_Parameter(BuiltInParameter.GENERIC_LENGTH);
+                    param = element.GetAnalyticalModel()?.get_Parameter(BuiltInParameter.GENERIC_LENGTH);
                     if (param != null)
                     {
                         double val = param.AsDouble();
@@ -1354,14 +1364,14 @@ namespace LorviVia.BIMProject.RevitAddin
                     }
                 }
 
-                // Walls get their height attribute from the base offset parameter, converted from
-                // feet to millimetres.
+                // Walls get their height attribute from the height parameter, converted from feet
+                // to millimetres.
                 if (element is Wall)
                 {
                     Length height;
                     height = new Length();
 
-                    Parameter param1 = ((Wall)element).get_Parameter(BuiltInParameter.WALL_BASE_OFFSET);
+                    Parameter param1 = ((Wall)element).get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM);
 
                     if (param1 != null && newEntity.GetAttribute<Length>("height", out height) && height.Millimeters == 0)
                     {
@@ -1529,7 +1539,7 @@ namespace LorviVia.BIMProject.RevitAddin
                             // Structural column with analytical model attached
                             if (element.Category != null && element.Category.Id.Equals(revitDocument.Document.Settings.Categories[BuiltInCategory.OST_StructuralColumns].Id))
                             {
-                                param = element.GetAnalyticalModel().get_Parameter(BuiltInParameter.GENERIC_LENGTH);
+                                param = element.GetAnalyticalModel()?.get_Parameter(BuiltInParameter.GENERIC_LENGTH);
                                 if (param != null)
                                 {
                                     double val = param.AsDouble();
@@ -1754,7 +1764,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     Length height;
                     height = new Length();
 
-                    Parameter param1 = wall.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET);
+                    Parameter param1 = wall.get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM);
 
                     if (param1 != null && newEntity.GetAttribute<Length>("height", out height) && height.Millimeters == 0)
                     {
@@ -2338,8 +2348,9 @@ namespace LorviVia.BIMProject.RevitAddin
         }
 
         /// <summary>
-        /// Looks up the room the instance leads into, in the phase the instance was created in. Any
-        /// exception from the lookup is swallowed, and the result is null.
+        /// Looks up the room the instance leads into, or else the room it stands in, in the phase
+        /// the instance was created in. Any exception from the lookup is swallowed, and the result
+        /// is null.
         /// </summary>
         private Autodesk.Revit.DB.Architecture.Room GetRoom(UIDocument revitDocument, FamilyInstance instance)
         {
@@ -2348,7 +2359,7 @@ namespace LorviVia.BIMProject.RevitAddin
                 Autodesk.Revit.DB.Phase phaseCreated = revitDocument.Document.GetElement(instance.CreatedPhaseId) as Autodesk.Revit.DB.Phase;
                 if (phaseCreated != null)
                 {
-                    Autodesk.Revit.DB.Architecture.Room room = instance.get_ToRoom(phaseCreated);
+                    Autodesk.Revit.DB.Architecture.Room room = instance.get_ToRoom(phaseCreated) ?? instance.get_Room(phaseCreated);
                     if (room != null)
                     {
                         return room;

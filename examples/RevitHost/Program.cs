@@ -37,7 +37,7 @@ namespace RevitHost
             string fileName = Path.ChangeExtension(pathName, ExportCommand.FileExtension);
             if (result != Result.Succeeded || !File.Exists(fileName))
             {
-                Console.Error.WriteLine("No export was written: " + fileName);
+                Console.Error.WriteLine("No export was written: " + fileName + " " + message);
                 return 1;
             }
 

@@ -27,7 +27,8 @@ namespace Tests.RevitAddin
         #region Tests
         /// <summary>
         /// A family instance becomes one welded faceted solid coloured by its first material, with
-        /// its family, type, category, level, room, space and phases.
+        /// its family, type, category, level, room, space and phases; a structural column without
+        /// an analytical model keeps its cut length.
         /// </summary>
         [Fact]
         public void FamilyInstanceCarriesItsFamilyAndPlace()
@@ -45,6 +46,8 @@ namespace Tests.RevitAddin
             door.ToRooms.Add(phase.Id, Export.Add(application, new Room(), "Office"));
             door.MEPModel = new MEPModel { ConnectorManager = new ConnectorManager() };
             door.Spaces.Add(phase.Id, Export.Add(application, new Space(), "Zone A"));
+            FamilyInstance column = Export.AddInstance(application, "Column", application.ActiveUIDocument.Document.Settings.Categories[BuiltInCategory.OST_StructuralColumns]);
+            column.BuiltInParameters.Add(BuiltInParameter.STRUCTURAL_FRAME_CUT_LENGTH, new Parameter("Cut Length", ParameterType.Length) { DoubleValue = 2 });
 
             StruWalkerModel model = Export.Run(application);
 
@@ -60,6 +63,7 @@ namespace Tests.RevitAddin
             string[] expected = { "Single Door Family", "Single Door", door.Symbol.Id.ToString(), "Doors", "Doors - Single Door", "Level 1", "Office", "Zone A", "New Construction", "Demolition" };
             Assert.Equal(expected, names.Select(name => Export.Attribute<string>(entity, name)).ToArray());
             Assert.Equal(0, Export.Attribute<Length>(entity, "width").Millimeters);
+            Assert.Equal(609.6, Export.Attribute<Length>(Export.EntityOf(model, column), "length").Millimeters, 6);
         }
 
         /// <summary>
@@ -87,7 +91,8 @@ namespace Tests.RevitAddin
 
         /// <summary>
         /// Walls and the other located elements are placed by their location point; a wall's
-        /// height comes from its base offset; the last solid or mesh of the geometry is the body.
+        /// height comes from its height, not its base offset; the last solid or mesh of the
+        /// geometry is the body.
         /// </summary>
         [Fact]
         public void LocatedElementsArePlacedByTheirPoint()
@@ -98,6 +103,7 @@ namespace Tests.RevitAddin
             wall.MaterialIds.Add(brick.Id);
             wall.TypeId = Export.Add(application, new ElementType(), "Generic 200mm").Id;
             wall.BuiltInParameters.Add(BuiltInParameter.WALL_BASE_OFFSET, new Parameter("Base Offset", ParameterType.Length) { DoubleValue = 2 });
+            wall.BuiltInParameters.Add(BuiltInParameter.WALL_USER_HEIGHT_PARAM, new Parameter("Unconnected Height", ParameterType.Length) { DoubleValue = 10 });
             wall.BuiltInParameters.Add(BuiltInParameter.CURVE_ELEM_LENGTH, new Parameter("Length", ParameterType.Length) { DoubleValue = 20 });
             Mesh triangle = new Mesh(new[] { new XYZ(0, 0, 0), new XYZ(1, 0, 0), new XYZ(0, 1, 0) }, new[] { new MeshTriangle(0, 1, 2) });
             Extrusion extrusion = Export.Add(application, new Extrusion { Geometry = new GeometryElement(triangle) }, "Extrusion");
@@ -111,7 +117,7 @@ namespace Tests.RevitAddin
             Assert.Equal(8, ((FacetedSolid)wallEntity.Body.Solid).Vertices.Count);
             Assert.Equal(System.Drawing.Color.FromArgb(200, 50, 40).ToArgb(), wallEntity.DisplayColor.ToArgb());
             Assert.Equal("Generic 200mm", Export.Attribute<string>(wallEntity, "Type"));
-            Assert.Equal(609.6, Export.Attribute<Length>(wallEntity, "height").Millimeters, 6);
+            Assert.Equal(3048, Export.Attribute<Length>(wallEntity, "height").Millimeters, 6);
             Assert.Equal(6096, Export.Attribute<Length>(wallEntity, "length").Millimeters, 6);
             Assert.Equal(3, ((FacetedSolid)Export.EntityOf(model, extrusion).Body.Solid).Vertices.Count);
             Assert.Equal(8, ((FacetedSolid)Export.EntityOf(model, rebar).Body.Solid).Vertices.Count);
@@ -121,7 +127,7 @@ namespace Tests.RevitAddin
 
         /// <summary>
         /// A curtain wall's panels and mullions are merged into one entity for the wall and are
-        /// not exported again.
+        /// not exported again; its height comes from its height, not its base offset.
         /// </summary>
         [Fact]
         public void CurtainWallIsOneEntity()
@@ -132,6 +138,8 @@ namespace Tests.RevitAddin
             FamilyInstance panel = Export.Add(application, new Panel { Geometry = SampleDocument.Box(2, 0, 0, 1) }, "Panel");
             wall.CurtainGrid.MullionIds.Add(mullion.Id);
             wall.CurtainGrid.PanelIds.Add(panel.Id);
+            wall.BuiltInParameters.Add(BuiltInParameter.WALL_BASE_OFFSET, new Parameter("Base Offset", ParameterType.Length) { DoubleValue = 2 });
+            wall.BuiltInParameters.Add(BuiltInParameter.WALL_USER_HEIGHT_PARAM, new Parameter("Unconnected Height", ParameterType.Length) { DoubleValue = 10 });
 
             StruWalkerModel model = Export.Run(application);
 
@@ -139,6 +147,7 @@ namespace Tests.RevitAddin
             Assert.Single(model.Entities);
             Assert.Equal(16, solid.Vertices.Count);
             Assert.Equal(24, solid.Faces.Count);
+            Assert.Equal(3048, Export.Attribute<Length>(Export.EntityOf(model, wall), "height").Millimeters, 6);
         }
 
         /// <summary>

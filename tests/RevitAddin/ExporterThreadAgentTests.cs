@@ -58,6 +58,23 @@ namespace Tests.RevitAddin
 
             Assert.Equal(1 + 60 + 10 - 100, agent.Progress);
         }
+
+        /// <summary>
+        /// An export that throws on the worker thread, here for a model never saved, ends with the
+        /// error kept, and the command fails with its message.
+        /// </summary>
+        [Fact]
+        public void ExportErrorReachesTheCommand()
+        {
+            UIApplication application = Export.NewApplication("Unsaved");
+            application.ActiveUIDocument.Document.PathName = string.Empty;
+            string message = null;
+
+            Result result = new ExportCommand().Execute(new ExternalCommandData { Application = application }, ref message, new ElementSet());
+
+            Assert.Equal(Result.Failed, result);
+            Assert.False(string.IsNullOrEmpty(message));
+        }
         #endregion //Tests
     }
 }

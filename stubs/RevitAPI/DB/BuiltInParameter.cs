@@ -19,6 +19,9 @@ namespace Autodesk.Revit.DB
         GENERIC_LENGTH,
 
         /// <summary>The base offset of a wall.</summary>
-        WALL_BASE_OFFSET
+        WALL_BASE_OFFSET,
+
+        /// <summary>The height of a wall.</summary>
+        WALL_USER_HEIGHT_PARAM
     }
 }

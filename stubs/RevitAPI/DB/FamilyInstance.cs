@@ -20,6 +20,7 @@ namespace Autodesk.Revit.DB
         {
             SubComponentIds = new List<ElementId>();
             ToRooms = new Dictionary<ElementId, Room>();
+            Rooms = new Dictionary<ElementId, Room>();
             Spaces = new Dictionary<ElementId, Space>();
         }
 
@@ -38,6 +39,9 @@ namespace Autodesk.Revit.DB
 
         /// <summary>Gets the room the instance leads into, by phase id.</summary>
         public Dictionary<ElementId, Room> ToRooms { get; private set; }
+
+        /// <summary>Gets the room the instance is in, by phase id.</summary>
+        public Dictionary<ElementId, Room> Rooms { get; private set; }
 
         /// <summary>Gets the space the instance is in, by phase id.</summary>
         public Dictionary<ElementId, Space> Spaces { get; private set; }
@@ -60,6 +64,15 @@ namespace Autodesk.Revit.DB
         {
             Room room;
             return ToRooms.TryGetValue(phase.Id, out room) ? room : null;
+        }
+
+        /// <summary>The room the instance is in in a phase.</summary>
+        /// <param name="phase">The phase.</param>
+        /// <returns>The room, or null.</returns>
+        public Room get_Room(Phase phase)
+        {
+            Room room;
+            return Rooms.TryGetValue(phase.Id, out room) ? room : null;
         }
 
         /// <summary>The space the instance is in in a phase.</summary>

@@ -7,6 +7,9 @@ namespace Autodesk.Revit.UI
     public enum Result
     {
         /// <summary>The command succeeded.</summary>
-        Succeeded
+        Succeeded,
+
+        /// <summary>The command failed.</summary>
+        Failed
     }
 }

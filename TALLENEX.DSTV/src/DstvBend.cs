@@ -72,17 +72,17 @@ namespace TALLENEX.DSTV
             // Each value is padded to a fixed 9-character field with 2 decimals after a two-space
             // indent, so the columns line up in the output file.
             StringBuilder sbBending = new StringBuilder("  "
-                + Format.DblToString(this.XBendAxisStart, 9, ' ', 2)
-                + Format.DblToString(this.YBendAxisStart, 9, ' ', 2)
-                + Format.DblToString(this.XBendAxisEnd, 9, ' ', 2)
-                + Format.DblToString(this.YBendAxisEnd, 9, ' ', 2)
-                + Format.DblToString(this.BendAngle, 9, ' ', 2));
+                + Format.DblToString(this.XBendAxisStart, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES)
+                + Format.DblToString(this.YBendAxisStart, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES)
+                + Format.DblToString(this.XBendAxisEnd, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES)
+                + Format.DblToString(this.YBendAxisEnd, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES)
+                + Format.DblToString(this.BendAngle, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
 
             // The radius column is written only when a radius is set, leaving five fields instead
             // of six.
             if (this.BendRadius.HasValue)
             {
-                sbBending.Append(Format.DblToString(this.BendRadius.Value, 9, ' ', 2));
+                sbBending.Append(Format.DblToString(this.BendRadius.Value, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
             }
 
             // The metricOutput flag is not used here; values are written exactly as stored.

@@ -96,26 +96,26 @@ namespace TALLENEX.DSTV
                     dimVal = " ";
                     dirVal = " ";
                 }
-                StringBuilder sb = new StringBuilder("  " + dirVal + Format.DblToString(point.X, 9, ' ', 2) + dimVal + Format.DblToString(point.Y, 9, ' ', 2));
+                StringBuilder sb = new StringBuilder("  " + dirVal + Format.DblToString(point.X, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + dimVal + Format.DblToString(point.Y, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
                 String notch;
                 rc = EnumUtility.GetEnumDescription(point.Notch, out notch);
 
                 sb.Append(notch);
                 if (j < ContourPoints.Count - 1)
-                    sb.Append(Format.DblToString(point.Radius, 9, ' ', 2));
+                    sb.Append(Format.DblToString(point.Radius, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
                 else
-                    sb.Append(Format.DblToString(0.0, 9, ' ', 2));
+                    sb.Append(Format.DblToString(0.0, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
 
                 if (point.HasWeldPrep())
                 {
                     sb.Append(" ");
-                    sb.Append(Format.DblToString(point.WeldPrepAngle1, 9, ' ', 2));
+                    sb.Append(Format.DblToString(point.WeldPrepAngle1, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
                     sb.Append(" ");
-                    sb.Append(Format.DblToString(point.WeldPrepHeight1, 9, ' ', 2));
+                    sb.Append(Format.DblToString(point.WeldPrepHeight1, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
                     sb.Append(" ");
-                    sb.Append(Format.DblToString(point.WeldPrepAngle2, 9, ' ', 2));
+                    sb.Append(Format.DblToString(point.WeldPrepAngle2, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
                     sb.Append(" ");
-                    sb.Append(Format.DblToString(point.WeldPrepHeight2, 9, ' ', 2));
+                    sb.Append(Format.DblToString(point.WeldPrepHeight2, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
                 }
 
                 streamOutputFile.WriteLine(sb);
@@ -348,7 +348,7 @@ namespace TALLENEX.DSTV
             int counter = trimmedContour.ContourPoints.Count - 1;
             while (counter > 0)
             {
-                if (Math.Abs(trimmedContour.ContourPoints[counter].X - trimmedContour.ContourPoints[counter - 1].X) < 0.01 && Math.Abs(trimmedContour.ContourPoints[counter].Y - trimmedContour.ContourPoints[counter - 1].Y) < 0.01)
+                if (Math.Abs(trimmedContour.ContourPoints[counter].X - trimmedContour.ContourPoints[counter - 1].X) < DstvConstants.SAMEPOINT && Math.Abs(trimmedContour.ContourPoints[counter].Y - trimmedContour.ContourPoints[counter - 1].Y) < DstvConstants.SAMEPOINT)
                 {
                     trimmedContour.ContourPoints.RemoveAt(counter);
                     counter--;
@@ -385,7 +385,7 @@ namespace TALLENEX.DSTV
         private Double GetY(Double xValue, DstvContourPoint currentPoint, DstvContourPoint nextPoint)
         {
             Double yValue = 0.0;
-            if (Math.Abs(currentPoint.Radius) > 0.01)
+            if (Math.Abs(currentPoint.Radius) > DstvConstants.SAMERADIUS)
             {
                 Double xc, yc, r = currentPoint.Radius;
                 Boolean isCenterFound = Geometry.FindCentreFromRadiusAndTwoPoints(currentPoint.X, currentPoint.Y, nextPoint.X, nextPoint.Y, r, out xc, out yc);

@@ -106,7 +106,7 @@ namespace TALLENEX.DSTV
         {
             get
             {
-                if (Math.Abs(WeldPrepAngle1) > 0.01 || Math.Abs(WeldPrepAngle2) > 0.01 || Math.Abs(WeldPrepHeight1) > 0.1 || Math.Abs(WeldPrepHeight2) > 0.1)
+                if (Math.Abs(WeldPrepAngle1) > DstvConstants.SAMEANGLE || Math.Abs(WeldPrepAngle2) > DstvConstants.SAMEANGLE || Math.Abs(WeldPrepHeight1) > DstvConstants.SAMEHEIGHT || Math.Abs(WeldPrepHeight2) > DstvConstants.SAMEHEIGHT)
                 {
                     return true;
                 }
@@ -134,7 +134,7 @@ namespace TALLENEX.DSTV
         /// </summary>
         public Boolean HasWeldPrep()
         {
-            if (Math.Abs(WeldPrepAngle1) > 0.01 || Math.Abs(WeldPrepAngle2) > 0.01)
+            if (Math.Abs(WeldPrepAngle1) > DstvConstants.SAMEANGLE || Math.Abs(WeldPrepAngle2) > DstvConstants.SAMEANGLE)
             {
                 return true;
             }

@@ -958,79 +958,79 @@ namespace TALLENEX.DSTV
 
             // The tolerance is an absolute 0.01 in the header's own units. For example, 100.004
             // and 100.012 differ by 0.008 and are treated as equal.
-            if (Math.Abs(this.Header.Length - otherDstvData.Header.Length) > 0.01)
+            if (Math.Abs(this.Header.Length - otherDstvData.Header.Length) > DstvConstants.TOLD2)
             {
                 Console.WriteLine("Length is different {0} {1} ", this.Header.Length, otherDstvData.Header.Length);
                 result = false;
             }
 
-            if (Math.Abs((this.Header.SawLength - otherDstvData.Header.SawLength)) > 0.01)
+            if (Math.Abs(this.Header.SawLength - otherDstvData.Header.SawLength) > DstvConstants.TOLD2)
             {
                 Console.WriteLine("SawLength is different {0} {1} ", this.Header.SawLength, otherDstvData.Header.SawLength);
                 result = false;
             }
 
-            if (Math.Abs((this.Header.ProfileHeight - otherDstvData.Header.ProfileHeight)) > 0.01)
+            if (Math.Abs(this.Header.ProfileHeight - otherDstvData.Header.ProfileHeight) > DstvConstants.TOLD2)
             {
                 Console.WriteLine("ProfileHeight is different {0} {1} ", this.Header.ProfileHeight, otherDstvData.Header.ProfileHeight);
                 result = false;
             }
 
-            if (Math.Abs((this.Header.FlangeWidth - otherDstvData.Header.FlangeWidth)) > 0.01)
+            if (Math.Abs(this.Header.FlangeWidth - otherDstvData.Header.FlangeWidth) > DstvConstants.TOLD2)
             {
                 result = false;
                 Console.WriteLine("FlangeWidth is different {0} {1} ", this.Header.FlangeWidth, otherDstvData.Header.FlangeWidth);
             }
 
-            if (Math.Abs((this.Header.FlangeThickness - otherDstvData.Header.FlangeThickness)) > 0.01)
+            if (Math.Abs(this.Header.FlangeThickness - otherDstvData.Header.FlangeThickness) > DstvConstants.TOLD2)
             {
                 result = false;
                 Console.WriteLine("FlangeThickness is different {0} {1} ", this.Header.FlangeThickness, otherDstvData.Header.FlangeThickness);
             }
 
-            if (Math.Abs((this.Header.WebThickness - otherDstvData.Header.WebThickness)) > 0.01)
+            if (Math.Abs(this.Header.WebThickness - otherDstvData.Header.WebThickness) > DstvConstants.TOLD2)
             {
                 Console.WriteLine("WebThickness is different {0} {1} ", this.Header.WebThickness, otherDstvData.Header.WebThickness);
                 result = false;
             }
 
-            if (Math.Abs((this.Header.RootRadius - otherDstvData.Header.RootRadius)) > 0.01)
+            if (Math.Abs(this.Header.RootRadius - otherDstvData.Header.RootRadius) > DstvConstants.SAMERADIUS)
             {
                 Console.WriteLine("RootRadius is different {0} {1} ", this.Header.RootRadius, otherDstvData.Header.RootRadius);
                 result = false;
             }
 
-            if (Math.Abs((this.Header.WeightPerMetre - otherDstvData.Header.WeightPerMetre)) > 0.01)
+            if (Math.Abs(this.Header.WeightPerMetre - otherDstvData.Header.WeightPerMetre) > DstvConstants.TOLD2)
             {
                 Console.WriteLine("WeightPerMetre is different {0} {1} ", this.Header.WeightPerMetre, otherDstvData.Header.WeightPerMetre);
                 result = false;
             }
 
-            if (Math.Abs((this.Header.PaintingSurface - otherDstvData.Header.PaintingSurface)) > 0.01)
+            if (Math.Abs(this.Header.PaintingSurface - otherDstvData.Header.PaintingSurface) > DstvConstants.TOLD2)
             {
                 Console.WriteLine("PaintingSurface is different {0} {1} ", this.Header.PaintingSurface, otherDstvData.Header.PaintingSurface);
                 result = false;
             }
 
-            if (Math.Abs((this.Header.WebStartMitre - otherDstvData.Header.WebStartMitre)) > 0.01)
+            if (Math.Abs(this.Header.WebStartMitre - otherDstvData.Header.WebStartMitre) > DstvConstants.SAMEANGLE)
             {
                 Console.WriteLine("WebStartMitre is different {0} {1} ", this.Header.WebStartMitre, otherDstvData.Header.WebStartMitre);
                 result = false;
             }
 
-            if (Math.Abs((this.Header.WebEndMitre - otherDstvData.Header.WebEndMitre)) > 0.01)
+            if (Math.Abs(this.Header.WebEndMitre - otherDstvData.Header.WebEndMitre) > DstvConstants.SAMEANGLE)
             {
                 Console.WriteLine("WebEndMitre is different {0} {1} ", this.Header.WebEndMitre, otherDstvData.Header.WebEndMitre);
                 result = false;
             }
 
-            if (Math.Abs((this.Header.FlangeStartMitre - otherDstvData.Header.FlangeStartMitre)) > 0.01)
+            if (Math.Abs(this.Header.FlangeStartMitre - otherDstvData.Header.FlangeStartMitre) > DstvConstants.SAMEANGLE)
             {
                 Console.WriteLine("FlangeStartMitre is different {0} {1} ", this.Header.FlangeStartMitre, otherDstvData.Header.FlangeStartMitre);
                 result = false;
             }
 
-            if (Math.Abs((this.Header.FlangeEndMitre - otherDstvData.Header.FlangeEndMitre)) > 0.01)
+            if (Math.Abs(this.Header.FlangeEndMitre - otherDstvData.Header.FlangeEndMitre) > DstvConstants.SAMEANGLE)
             {
                 Console.WriteLine("FlangeEndMitre is different {0} {1} ", this.Header.FlangeEndMitre, otherDstvData.Header.FlangeEndMitre);
                 result = false;

@@ -35,8 +35,8 @@ namespace TALLENEX.DSTV
        public DstvHeader()
         {
             // Always four entries, each starting as an empty string.
-            TextInformation = new string[4];
-            for (int i = 0; i < 4; i++)
+            TextInformation = new string[DstvConstants.NUMBEROFCOMMENTLINES];
+            for (int i = 0; i < DstvConstants.NUMBEROFCOMMENTLINES; i++)
             {
                 TextInformation[i] = string.Empty;
             }
@@ -482,7 +482,7 @@ namespace TALLENEX.DSTV
             outputStream.WriteLine("  " + SteelQuality);
 
             // Quantity is written as an integer padded to 6 characters.
-            outputStream.WriteLine("  " + Format.IntToString(Quantity, 6, ' '));
+            outputStream.WriteLine("  " + Format.IntToString(Quantity, DstvConstants.WIDTHOFNONCOORDINATEOUTPUT, ' '));
             outputStream.WriteLine("  " + ProfileName);
             // The enum member name is written as is, so renaming a Shape member changes the file
             // output.
@@ -494,33 +494,33 @@ namespace TALLENEX.DSTV
             // Branches on the lengthOption parameter; callers may pass the static LengthOption.
             if (lengthOption == LengthSettings.LengthOutput.ACTUALLENGTH)
             {
-                lengthDescription.Append("  " + Format.DblToString(Length, 9, ' ', 2));
+                lengthDescription.Append("  " + Format.DblToString(Length, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
             }
             else if (lengthOption == LengthSettings.LengthOutput.EXTENDEDLENGTH)
             {
-                lengthDescription.Append("  " + Format.DblToString(SawLength, 9, ' ', 2));
+                lengthDescription.Append("  " + Format.DblToString(SawLength, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
             }
             else if (lengthOption == LengthSettings.LengthOutput.BOTHLENGTHS)
             {
-                lengthDescription.Append("  " + Format.DblToString(Length, 9, ' ', 2));
+                lengthDescription.Append("  " + Format.DblToString(Length, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
                 // The saw length is appended after a comma only when it was set and differs by
                 // more than 1 unit, e.g. 6000 and 6000.5 give one value, while 6000 and 6010 give
                 // "6000.00,6010.00".
                 if (mSawLength.HasValue && Math.Abs(Length - SawLength) > 1.0)
                 {
-                    lengthDescription.Append("," + Format.DblToString(SawLength, 9, ' ', 2));
+                    lengthDescription.Append("," + Format.DblToString(SawLength, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
                 }
             }
 
             outputStream.WriteLine(lengthDescription);
 
-            outputStream.WriteLine("  " + Format.DblToString(ProfileHeight, 9, ' ', 2));
-            outputStream.WriteLine("  " + Format.DblToString(FlangeWidth, 9, ' ', 2));
-            outputStream.WriteLine("  " + Format.DblToString(FlangeThickness, 9, ' ', 2));
-            outputStream.WriteLine("  " + Format.DblToString(WebThickness, 9, ' ', 2));
-            outputStream.WriteLine("  " + Format.DblToString(RootRadius, 9, ' ', 2));
-            outputStream.WriteLine("  " + Format.DblToString(WeightPerMetre, 9, ' ', 2));
-            outputStream.WriteLine("  " + Format.DblToString(PaintingSurface, 9, ' ', 2));
+            outputStream.WriteLine("  " + Format.DblToString(ProfileHeight, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
+            outputStream.WriteLine("  " + Format.DblToString(FlangeWidth, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
+            outputStream.WriteLine("  " + Format.DblToString(FlangeThickness, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
+            outputStream.WriteLine("  " + Format.DblToString(WebThickness, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
+            outputStream.WriteLine("  " + Format.DblToString(RootRadius, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
+            outputStream.WriteLine("  " + Format.DblToString(WeightPerMetre, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
+            outputStream.WriteLine("  " + Format.DblToString(PaintingSurface, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
             // Mitre angles use the caller's angleRound decimal places; all other measures are
             // fixed at 2.
             outputStream.WriteLine("  " + Format.DblToString(WebStartMitre, 9, ' ', angleRound));

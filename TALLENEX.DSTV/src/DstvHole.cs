@@ -254,33 +254,33 @@ namespace TALLENEX.DSTV
 
             // Fixed-width record made of face, X in 9 characters, origin, Y in 9 characters, type
             // character, and diameter in 6 characters, each with 2 decimals.
-            holeOutput.Append("  " + faceDescription + Format.DblToString(X, 9, ' ', 2) + xyOrigin + Format.DblToString(Y, 9, ' ', 2) + description + Format.DblToString(Diameter, 6, ' ', 2));
+            holeOutput.Append("  " + faceDescription + Format.DblToString(X, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + xyOrigin + Format.DblToString(Y, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + description + Format.DblToString(Diameter, DstvConstants.WIDTHOFNONCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
 
             // The slot check comes before the type checks, so a countersunk slot is written as a
             // slot and its countersink angle is dropped.
             if (IsASlot)
             {
-                holeOutput.Append(Format.DblToString(Depth, 6, ' ', 2));
+                holeOutput.Append(Format.DblToString(Depth, DstvConstants.WIDTHOFNONCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
 
                 // The slot record adds depth, an "l" marker, then width, height and angle, each in
                 // 7 characters.
-                string holeDescription = "l" + Format.DblToString(SlotWidth, 7, ' ', 2) + Format.DblToString(SlotHeight, 7, ' ', 2) + Format.DblToString(Angle, 7, ' ', 2);
+                string holeDescription = "l" + Format.DblToString(SlotWidth, DstvConstants.WIDTHOFSLOTDATA, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + Format.DblToString(SlotHeight, DstvConstants.WIDTHOFSLOTDATA, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + Format.DblToString(Angle, DstvConstants.WIDTHOFSLOTDATA, ' ', DstvConstants.NUMBEROFDECIMALPLACES);
                 
                 holeOutput.Append(holeDescription);
             }
             else if (TypeOfHole == HoleType.Countersunk)
             {
-                holeOutput.Append(Format.DblToString(Depth, 6, ' ', 2));
+                holeOutput.Append(Format.DblToString(Depth, DstvConstants.WIDTHOFNONCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
 
                 // The countersunk record uses a blank marker and the same width and height fields
                 // as a slot, with the countersink angle in place of the slot angle.
-                string holeDescription = " " + Format.DblToString(SlotWidth, 7, ' ', 2) + Format.DblToString(SlotHeight, 7, ' ', 2) + Format.DblToString(CounterSunkAngle, 7, ' ', 2);
+                string holeDescription = " " + Format.DblToString(SlotWidth, DstvConstants.WIDTHOFSLOTDATA, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + Format.DblToString(SlotHeight, DstvConstants.WIDTHOFSLOTDATA, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + Format.DblToString(CounterSunkAngle, DstvConstants.WIDTHOFSLOTDATA, ' ', DstvConstants.NUMBEROFDECIMALPLACES);
 
                 holeOutput.Append(holeDescription);
             }
             else if (TypeOfHole == HoleType.BlindHole)
             {
-                holeOutput.Append(Format.DblToString(Depth, 6, ' ', 2));
+                holeOutput.Append(Format.DblToString(Depth, DstvConstants.WIDTHOFNONCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
             }
 
             return true;

@@ -82,13 +82,13 @@ namespace TALLENEX.DSTV
                 success = EnumUtility.GetEnumDescription(sl.Power, out powerCode);
                 StringBuilder sbSectionWriter = new StringBuilder("  "
                     + faceCode
-                    + Format.DblToString(sl.X, 9, ' ', 2)
+                    + Format.DblToString(sl.X, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES)
                     + dimRefCode
-                    + Format.DblToString(sl.Y, 9, ' ', 2));
+                    + Format.DblToString(sl.Y, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
                 // A space always follows the power code, so the radius column begins at the same
                 // place whether the code is "" or "z".
                 sbSectionWriter.Append(powerCode + " ");
-                sbSectionWriter.Append(Format.DblToString(sl.Radius, 9, ' ', 2));
+                sbSectionWriter.Append(Format.DblToString(sl.Radius, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
 
                 streamOutputFile.WriteLine(sbSectionWriter);
 

@@ -159,9 +159,9 @@ namespace TALLENEX.DSTV
                 // missing description is not reported here.
                 bool success = EnumUtility.GetEnumDescription(point.Face, out faceDescription);
                 success = EnumUtility.GetEnumDescription(point.DimensionReference, out xyDimRef);
-                StringBuilder dataToOutput = new StringBuilder("  " + faceDescription + Format.DblToString(point.X, 9, ' ', 2) + xyDimRef + Format.DblToString(point.Y, 9, ' ', 2));
+                StringBuilder dataToOutput = new StringBuilder("  " + faceDescription + Format.DblToString(point.X, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + xyDimRef + Format.DblToString(point.Y, DstvConstants.WIDTHOFCOORDINATEOUTPUT, ' ', DstvConstants.NUMBEROFDECIMALPLACES));
 
-                dataToOutput.Append(Format.DblToString(point.Radius, 9, ' ', 2));                    
+                dataToOutput.Append(Format.DblToString(point.Radius, 9, ' ', DstvConstants.NUMBEROFDECIMALPLACES));                    
 
                 streamOutputFile.WriteLine(dataToOutput);
             }

@@ -69,7 +69,7 @@ namespace TALLENEX.DSTV
             int textheight = (int)TextHeight;
 
             // 15.0.1.6 - Text height was being written as a double instead of an int so was choking in backplotter.
-            StringBuilder stampOutput = new StringBuilder("  " + faceDescription + " " + Format.DblToString(X, 8, ' ', 2) + "s" + Format.DblToString(Y, 8, ' ', 2) + " " + Format.DblToString(TextAngle, 7, ' ', 2) + " " + Format.IntToString(textheight, 3, ' ') + " " + Text);
+            StringBuilder stampOutput = new StringBuilder("  " + faceDescription + " " + Format.DblToString(X, DstvConstants.WIDTHOFPOSITIONINSIBLOCK, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + "s" + Format.DblToString(Y, DstvConstants.WIDTHOFPOSITIONINSIBLOCK, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + " " + Format.DblToString(TextAngle, DstvConstants.WIDTHOFANGLEINSIBLOCK, ' ', DstvConstants.NUMBEROFDECIMALPLACES) + " " + Format.IntToString(textheight, DstvConstants.WIDTHFOFTEXTHEIGHT, ' ') + " " + Text);
             outputStream.WriteLine(stampOutput);
             return success;
         }

@@ -97,12 +97,12 @@ namespace TALLENEX.DSTV
         /// <summary>
         /// Gets the Hash Code for the Contour
         /// </summary>
-        /// <param name="product">The Contour</param>
+        /// <param name="contour">The Contour</param>
         /// <returns>The hash code</returns>
-        public int GetHashCode(DstvContour product)
+        public int GetHashCode(DstvContour contour)
         {
             //Check whether the object is null
-            if (ReferenceEquals(product, null)) return 0;
+            if (ReferenceEquals(contour, null)) return 0;
 
             //Some dummy hash code
             return 1;

@@ -80,7 +80,6 @@ namespace TALLENEX.DSTV
             bool rc = EnumUtility.GetEnumDescription(TypeOfContour, out desc);
             streamOutputFile.WriteLine(desc);
 
-            Boolean addDirection = true;
             for (int j = 0; j < ContourPoints.Count; j++)
             {
                 DstvContourPoint point = ContourPoints[j];
@@ -89,7 +88,6 @@ namespace TALLENEX.DSTV
                 {
                     rc = EnumUtility.GetEnumDescription(point.Face, out dirVal);
                     rc = EnumUtility.GetEnumDescription(point.DimensionReference, out dimVal);
-                    addDirection = false;
                 }
                 else
                 {
@@ -129,10 +127,10 @@ namespace TALLENEX.DSTV
         public object Clone()
         {
             MemoryStream ms = new MemoryStream();
-            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf1 = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            bf1.Serialize(ms, this);
+            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            formatter.Serialize(ms, this);
             ms.Position = 0;
-            object obj = bf1.Deserialize(ms);
+            object obj = formatter.Deserialize(ms);
             ms.Close();
             return obj;
         }
@@ -216,7 +214,6 @@ namespace TALLENEX.DSTV
             Face currentFace = Face;
             DimensionReference dimRef = this.ContourPoints[0].DimensionReference;
             Double currentRadius = 0.0;
-            bool firstPoint = true;
             var contourPointCount = trimmedContour.ContourPoints.Count - 1;
             // Resets the radius on a point that lands exactly on a trim bound, so no arc is
             // written from the cut edge. This pass runs on the cloned points before any insertion.
@@ -492,9 +489,9 @@ namespace TALLENEX.DSTV
                 int indexOfLeft = 0;
                 Cell leftCell = CreateCellFromElonglatedLeftEnd(this, indexOfLeft);
                 cells.Add(leftCell);
-                leftCell = CreateCellFromElonglatedRightEnd(this, 2);
-                if (leftCell != null)
-                    cells.Add(leftCell);
+                Cell rightCell = CreateCellFromElonglatedRightEnd(this, 2);
+                if (rightCell != null)
+                    cells.Add(rightCell);
             }
             return cells;
         }

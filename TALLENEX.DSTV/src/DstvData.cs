@@ -298,15 +298,13 @@ namespace TALLENEX.DSTV
         /// <summary>
         /// Compares the contents of the Dstv Header to another dstv header
         /// </summary>
-        /// <param name="otherDstvHeader">Another dstv header</param>
+        /// <param name="otherDstvData">Another dstv data set</param>
         /// <returns>True if they are the same</returns>
-        public bool CompareHeaders(DstvData otherDstvHeader)
+        public bool CompareHeaders(DstvData otherDstvData)
         {
             // The result depends entirely on DstvHeader.Equals. CompareHeaderBlocks is the method
             // that checks field by field and reports each difference.
-            var areSame = this.Header.Equals(otherDstvHeader.Header);
-
-            return areSame;
+            return this.Header.Equals(otherDstvData.Header);
         }
 
         /// <summary>
@@ -646,27 +644,27 @@ namespace TALLENEX.DSTV
             {
                 // check first collection against the second collection
 
-                var firstStampQuery = this.Holes.Except(objOtherDstv.Holes, new HoleComparer());
+                var firstHoleQuery = this.Holes.Except(objOtherDstv.Holes, new HoleComparer());
 
                 // Count() runs the Except query once, and the foreach below runs it again.
-                if (firstStampQuery.Count() > 0)
+                if (firstHoleQuery.Count() > 0)
                 {
                     result = false;
                     Console.WriteLine("The following items exist in {0} but dont exist in {1}", fileName1, fileName2);
-                    foreach (var item in firstStampQuery)
+                    foreach (var item in firstHoleQuery)
                     {
                         Console.WriteLine("X Value " + item.X + "  Y Value  " + item.Y + "  Diameter " + item.Diameter);
                     }
                 }
 
                 // Both directions are checked, so the items missing from either file are listed.
-                var secondStampQuery = objOtherDstv.Holes.Except(this.Holes, new HoleComparer());
+                var secondHoleQuery = objOtherDstv.Holes.Except(this.Holes, new HoleComparer());
 
-                if (secondStampQuery.Count() > 0)
+                if (secondHoleQuery.Count() > 0)
                 {
                     result = false;
                     Console.WriteLine("The following items exist in {0} but dont exist in {1}", fileName2, fileName1);
-                    foreach (var item in secondStampQuery)
+                    foreach (var item in secondHoleQuery)
                     {
                         Console.WriteLine("X Value " + item.X + "  Y Value  " + item.Y + "  Diameter " + item.Diameter);
                     }
@@ -726,29 +724,29 @@ namespace TALLENEX.DSTV
         }
 
         /// <summary>
-        /// Compares otherDstvAKBlock with the current DstvAKBlock 
+        /// Compares the AK and IK blocks of otherDstv with the current ones 
         /// </summary>
-        /// <param name="otherDstvAKBlock">The other DstvData to compare the current with.</param>
+        /// <param name="otherDstv">The other DstvData to compare the current with.</param>
         /// <param name="fileName1">The name of output Dstv for the first data set</param>
         /// <param name="fileName2">The name of output Dstv for the second data set</param>
         /// <returns>If they are equal returns True else False</returns>
-        public bool CompareAKBlocks(DstvData otherDstvAKBlock, string fileName1, string fileName2)
+        public bool CompareAKBlocks(DstvData otherDstv, string fileName1, string fileName2)
         {
             bool result = true;
             // The internal contours are still compared below even when the external counts differ,
             // so every difference gets reported.
-            if (this.ExternalContours.Count != otherDstvAKBlock.ExternalContours.Count)
+            if (this.ExternalContours.Count != otherDstv.ExternalContours.Count)
             {
                 Console.WriteLine("Number of External Contours are different");
                 Console.WriteLine("Number of External Contours in File {0} are  {1} ", fileName1, this.ExternalContours.Count);
-                Console.WriteLine("Number of External Contours File {0} are  {1}", fileName2, otherDstvAKBlock.ExternalContours.Count);
+                Console.WriteLine("Number of External Contours File {0} are  {1}", fileName2, otherDstv.ExternalContours.Count);
                 result = false;
             }
             else
             {
                 // Contours are matched by ContourComparer with set semantics, so duplicate
                 // contours collapse.
-                var firstItemQuery = this.ExternalContours.Except(otherDstvAKBlock.ExternalContours, new ContourComparer());
+                var firstItemQuery = this.ExternalContours.Except(otherDstv.ExternalContours, new ContourComparer());
                 if (firstItemQuery.Count() > 0)
                 {
                     Console.WriteLine("External Contours are different");
@@ -760,7 +758,7 @@ namespace TALLENEX.DSTV
                     }
                 }
 
-                var secondItemQuery = otherDstvAKBlock.ExternalContours.Except(this.ExternalContours, new ContourComparer());
+                var secondItemQuery = otherDstv.ExternalContours.Except(this.ExternalContours, new ContourComparer());
                 if (secondItemQuery.Count() > 0)
                 {
                     Console.WriteLine("External Contours are different");
@@ -775,16 +773,16 @@ namespace TALLENEX.DSTV
 
             // This check is independent of the external contour result and can only clear result,
             // never set it back to true.
-            if (this.InternalContours.Count != otherDstvAKBlock.InternalContours.Count)
+            if (this.InternalContours.Count != otherDstv.InternalContours.Count)
             {
                 Console.WriteLine("Number of Internal Contours are different");
                 Console.WriteLine("Number of Internal Contours in File {0} are  {1} ", fileName1, this.InternalContours.Count);
-                Console.WriteLine("Number of Internal Contours File {0} are  {1}", fileName2, otherDstvAKBlock.InternalContours.Count);
+                Console.WriteLine("Number of Internal Contours File {0} are  {1}", fileName2, otherDstv.InternalContours.Count);
                 result = false;
             }
             else
             {
-                var firstItemQuery = this.InternalContours.Except(otherDstvAKBlock.InternalContours, new ContourComparer());
+                var firstItemQuery = this.InternalContours.Except(otherDstv.InternalContours, new ContourComparer());
                 if (firstItemQuery.Count() > 0)
                 {
                     Console.WriteLine("Internal Contours are different");
@@ -796,7 +794,7 @@ namespace TALLENEX.DSTV
                     }
                 }
 
-                var secondItemQuery = otherDstvAKBlock.InternalContours.Except(this.InternalContours, new ContourComparer());
+                var secondItemQuery = otherDstv.InternalContours.Except(this.InternalContours, new ContourComparer());
                 if (secondItemQuery.Count() > 0)
                 {
                     Console.WriteLine("Internal Contours are different");

@@ -82,12 +82,12 @@ namespace TALLENEX.DSTV
             // equal.
             if (Face != scribePoint.Face)
                 return false;
-            const double TOLEERANCE = 0.001;
-            if (Math.Abs(X - scribePoint.X) > TOLEERANCE)
+            const double TOLERANCE = 0.001;
+            if (Math.Abs(X - scribePoint.X) > TOLERANCE)
                 return false;
-            if (Math.Abs(Y - scribePoint.Y) > TOLEERANCE)
+            if (Math.Abs(Y - scribePoint.Y) > TOLERANCE)
                 return false;
-            if (Math.Abs(Radius - scribePoint.Radius) > TOLEERANCE)
+            if (Math.Abs(Radius - scribePoint.Radius) > TOLERANCE)
                 return false;
 
             return true;
@@ -102,8 +102,7 @@ namespace TALLENEX.DSTV
             // Every point hashes to the same value, so points that are equal within tolerance
             // always land together.
             const int MAGIC_NUMBER = 13;
-            int hashcode = MAGIC_NUMBER;
-            return hashcode;
+            return MAGIC_NUMBER;
         }
 
         /// <summary>

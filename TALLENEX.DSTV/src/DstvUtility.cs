@@ -444,7 +444,6 @@ namespace TALLENEX.DSTV
         public static void ConvertPowerCodeCharToPowerCode(char code, out SLPowerCode powerCode)
         {
             // Every other character, including a space, gives Full. There is no failure case.
-            bool success = true;
             powerCode = SLPowerCode.Full;
             if (code == 'z')
             {
@@ -533,42 +532,41 @@ namespace TALLENEX.DSTV
         {
             bool success = true;
             shapeProfile = Shape.I;
-            // The name says lower, but the value is upper-cased, so the match ignores case. SO has
-            // no code here.
-            string lowerShapeCode = shapeCode.ToUpper(CultureInfo.InvariantCulture);
-            if (lowerShapeCode.Equals("I"))
+            // The value is upper-cased, so the match ignores case. SO has no code here.
+            string upperShapeCode = shapeCode.ToUpper(CultureInfo.InvariantCulture);
+            if (upperShapeCode.Equals("I"))
             {
                 shapeProfile = Shape.I;
             }
-            else if (lowerShapeCode.Equals("B"))
+            else if (upperShapeCode.Equals("B"))
             {
                 shapeProfile = Shape.B;
             }
-            else if (lowerShapeCode.Equals("L"))
+            else if (upperShapeCode.Equals("L"))
             {
                 shapeProfile = Shape.L;
             }
-            else if (lowerShapeCode.Equals("U"))
+            else if (upperShapeCode.Equals("U"))
             {
                 shapeProfile = Shape.U;
             }
-            else if (lowerShapeCode.Equals("RO"))
+            else if (upperShapeCode.Equals("RO"))
             {
                 shapeProfile = Shape.RO;
             }
-            else if (lowerShapeCode.Equals("RU"))
+            else if (upperShapeCode.Equals("RU"))
             {
                 shapeProfile = Shape.RU;
             }
-            else if (lowerShapeCode.Equals("M"))
+            else if (upperShapeCode.Equals("M"))
             {
                 shapeProfile = Shape.M;
             }
-            else if (lowerShapeCode.Equals("C"))
+            else if (upperShapeCode.Equals("C"))
             {
                 shapeProfile = Shape.C;
             }
-            else if (lowerShapeCode.Equals("T"))
+            else if (upperShapeCode.Equals("T"))
             {
                 shapeProfile = Shape.T;
             }

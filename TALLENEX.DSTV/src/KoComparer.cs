@@ -55,11 +55,11 @@ namespace TALLENEX.DSTV
         /// <summary>
         /// Returns the hashcode of a DstvScribeContour object.
         /// </summary>
-        /// <param name="product">KO to retrieve the hashcode for.</param>
+        /// <param name="contour">KO to retrieve the hashcode for.</param>
         /// <returns>Hashcode of a ko.</returns>
-        public int GetHashCode(DstvScribeContour product)
+        public int GetHashCode(DstvScribeContour contour)
         {
-            if (product == null)
+            if (contour == null)
                 return 0;
 
             // Every non-null contour hashes to the same value so that contours which are equal

@@ -61,11 +61,11 @@ namespace TALLENEX.DSTV
         /// <summary>
         /// Get hashcode of block object.
         /// </summary>
-        /// <param name="product">Product to get the hash code for.</param>
+        /// <param name="stamp">Stamp to get the hash code for.</param>
         /// <returns>Hash code.</returns>
-        public int GetHashCode(DstvStamp product)
+        public int GetHashCode(DstvStamp stamp)
         {
-            if (product == null)
+            if (stamp == null)
                 return 0;
 
             // Every non-null stamp hashes to the same value so that stamps which are equal within

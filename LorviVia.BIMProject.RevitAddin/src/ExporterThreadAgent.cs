@@ -3,7 +3,6 @@ namespace LorviVia.BIMProject.RevitAddin
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using System.Reflection;
     using System.Threading;
     using AC.Applications.StruWalker.Controls;
     using AC.Shared.Geometry;
@@ -160,11 +159,11 @@ namespace LorviVia.BIMProject.RevitAddin
             bimReviewModel.Name = mRevitDocument.Document.Title;
 
             #region Attribute Definitions
-            CreateAttributeDefintions(bimReviewModel);
+            CreateAttributeDefinitions(bimReviewModel);
             #endregion //Attribute Definitions
 
             // Update the progress to 1
-            typeof(ExporterThreadAgent).InvokeMember("Progress", BindingFlags.SetProperty | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.NonPublic, null, this, new object[] { 1 });
+            Progress = 1;
 
             int totalElementCount = elementList.Count;
             // Progress is bumped once every clickStep elements, which keeps the loop at about 90
@@ -229,15 +228,7 @@ namespace LorviVia.BIMProject.RevitAddin
         /// <param name="increment"></param>
         private void UpdateProgress(int increment)
         {
-            Type t = typeof(ExporterThreadAgent);
-            int progress = 0;
-
-            // Get the current progress
-            progress = (int)t.InvokeMember("Progress", BindingFlags.GetProperty | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.NonPublic, null, this, null);
-
-            // Set it to the new progress
-            progress = progress + increment;
-            t.InvokeMember("Progress", BindingFlags.SetProperty | BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly | BindingFlags.NonPublic, null, this, new object[] { progress });
+            Progress += increment;
         }
 
         /// <summary>
@@ -245,7 +236,7 @@ namespace LorviVia.BIMProject.RevitAddin
         /// lower-cased name matches one of them (for example "length" or "area") is stored with the
         /// type defined here rather than the parameter's own type.
         /// </summary>
-        private void CreateAttributeDefintions(StruWalkerModel model)
+        private void CreateAttributeDefinitions(StruWalkerModel model)
         {
             // Required attributes
             model.AddAttributeDefinition("UniqueElementID", typeof(string));
@@ -455,7 +446,7 @@ namespace LorviVia.BIMProject.RevitAddin
             {
                 // Only the display string "Yes" gives true. Any other display text, or none, gives
                 // false.
-                entity.SetAttribute<bool>(paramName, param.AsValueString() == "Yes" ? true : false);
+                entity.SetAttribute<bool>(paramName, param.AsValueString() == "Yes");
             }
             else if (paramDefinition.DataType == typeof(int))
             {
@@ -549,7 +540,7 @@ namespace LorviVia.BIMProject.RevitAddin
             // Parse the paramater depending on its value
             if (paramDefinition.DataType == typeof(bool))
             {
-                assembly.SetAttribute<bool>(paramName, param.AsValueString() == "Yes" ? true : false);
+                assembly.SetAttribute<bool>(paramName, param.AsValueString() == "Yes");
             }
             else if (paramDefinition.DataType == typeof(int))
             {
@@ -766,10 +757,9 @@ namespace LorviVia.BIMProject.RevitAddin
                 }
 
                 //Getting the Meshes
-                FacetedSolid gsolid = new FacetedSolid();
                 GeometryElement geomElement = geometryElement;
                 IEnumerable<Autodesk.Revit.DB.Mesh> meshes = RetrieveRevitMeshes(geometryElement, ref geomElement);
-                gsolid = CreateSolid(meshes, ref referenceElement);
+                FacetedSolid gsolid = CreateSolid(meshes, ref referenceElement);
 
                 //Getting the material
                 List<Autodesk.Revit.DB.Material> matList = new List<Autodesk.Revit.DB.Material>();
@@ -780,7 +770,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     Autodesk.Revit.DB.Material material = revitDocument.Document.GetElement(id) as Autodesk.Revit.DB.Material;
                     if (material != null)
                     {
-                        matList.Add(material as Autodesk.Revit.DB.Material);
+                        matList.Add(material);
                     }
                 }
 
@@ -956,10 +946,9 @@ namespace LorviVia.BIMProject.RevitAddin
                 referenceElement = instance.get_Geometry(opts);
 
                 //Find solid from geometry object.
-                FacetedSolid gsolid = new FacetedSolid();
                 GeometryElement geomElement = geometryElement;
                 IEnumerable<Autodesk.Revit.DB.Mesh> meshes = RetrieveRevitMeshes(geometryElement, ref geomElement);
-                gsolid = CreateSolid(meshes, ref referenceElement);
+                FacetedSolid gsolid = CreateSolid(meshes, ref referenceElement);
 
                 //Getting the material
                 List<Autodesk.Revit.DB.Material> matList = new List<Autodesk.Revit.DB.Material>();
@@ -970,7 +959,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     Autodesk.Revit.DB.Material material = revitDocument.Document.GetElement(id) as Autodesk.Revit.DB.Material;
                     if (material != null)
                     {
-                        matList.Add(material as Autodesk.Revit.DB.Material);
+                        matList.Add(material);
                     }
                 }
 
@@ -1131,7 +1120,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     Autodesk.Revit.DB.Material material = revitDocument.Document.GetElement(id) as Autodesk.Revit.DB.Material;
                     if (material != null)
                     {
-                        matList.Add(material as Autodesk.Revit.DB.Material);
+                        matList.Add(material);
                     }
                 }
                
@@ -1253,7 +1242,7 @@ namespace LorviVia.BIMProject.RevitAddin
                 Autodesk.Revit.DB.Material material = revitDocument.Document.GetElement(id) as Autodesk.Revit.DB.Material;
                 if (material != null)
                 {
-                    matList.Add(material as Autodesk.Revit.DB.Material);
+                    matList.Add(material);
                 }
             }
 
@@ -1317,7 +1306,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     AddParameterValue(parameter, newEntity, model);
                 }
 
-                Length length = new Length();
+                Length length;
 
                 Parameter param = element.get_Parameter(BuiltInParameter.STRUCTURAL_FRAME_CUT_LENGTH);
                 if (param != null && newEntity.GetAttribute<Length>("length", out length) && length.Millimeters == 0)
@@ -1369,9 +1358,8 @@ namespace LorviVia.BIMProject.RevitAddin
                 if (element is Wall)
                 {
                     Length height;
-                    height = new Length();
 
-                    Parameter param1 = ((Wall)element).get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM);
+                    Parameter param1 = element.get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM);
 
                     if (param1 != null && newEntity.GetAttribute<Length>("height", out height) && height.Millimeters == 0)
                     {
@@ -1414,10 +1402,9 @@ namespace LorviVia.BIMProject.RevitAddin
                         referenceElement = element.get_Geometry(opts);
 
                         //Find solid from geometry object.
-                        FacetedSolid gsolid = new FacetedSolid();
                         GeometryElement geomElement = geometryElement;
                         IEnumerable<Autodesk.Revit.DB.Mesh>  meshes  =RetrieveRevitMeshes(geometryElement, ref geomElement);
-                        gsolid = CreateSolid(meshes, ref referenceElement);
+                        FacetedSolid gsolid = CreateSolid(meshes, ref referenceElement);
                         //Getting the materails
                         List<Autodesk.Revit.DB.Material> matList = new List<Autodesk.Revit.DB.Material>();
                         var matIds = element.GetMaterialIds(true);
@@ -1428,7 +1415,7 @@ namespace LorviVia.BIMProject.RevitAddin
                             Autodesk.Revit.DB.Material material = revitDocument.Document.GetElement(id) as Autodesk.Revit.DB.Material;
                             if (material != null)
                             {
-                                matList.Add(material as Autodesk.Revit.DB.Material);
+                                matList.Add(material);
                             }
                         }
 
@@ -1439,11 +1426,11 @@ namespace LorviVia.BIMProject.RevitAddin
                             Entity newEntity = null;
                             if (matList.Count > 0)
                             {
-                                Autodesk.Revit.DB.Material r= matList.First();
-                                if(r!=null)
+                                Autodesk.Revit.DB.Material entityMat = matList.First();
+                                if(entityMat!=null)
                                 {
                                 newEntity = new Entity(model, body, AC.Shared.Geometry.Matrix4.Identity
-                                , Color.FromArgb(r.Color.Red, r.Color.Green, r.Color.Blue));
+                                , Color.FromArgb(entityMat.Color.Red, entityMat.Color.Green, entityMat.Color.Blue));
                                 }
                                 
                             }
@@ -1592,7 +1579,7 @@ namespace LorviVia.BIMProject.RevitAddin
                     Autodesk.Revit.DB.Material material = revitDocument.Document.GetElement(id) as Autodesk.Revit.DB.Material;
                     if (material != null)
                     {
-                        matList.Add(material as Autodesk.Revit.DB.Material);
+                        matList.Add(material);
                     }
                 }
 
@@ -1762,7 +1749,6 @@ namespace LorviVia.BIMProject.RevitAddin
 
 
                     Length height;
-                    height = new Length();
 
                     Parameter param1 = wall.get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM);
 
@@ -2226,7 +2212,6 @@ namespace LorviVia.BIMProject.RevitAddin
                         vectors.Add(coedge.StartVertex.Position);
                     }
 
-                    AC.Shared.Geometry.Vector3 vector = loops[0].CoedgeList[0].StartVertex.Position;
                     AC.Shared.Geometry.Vector3 normal = AC.Shared.Geometry.Functions.CalculateNormal(vectors);
                     surface = new AC.Shared.Geometry.SolidModel.Plane(vectors[0], -normal);
                 }

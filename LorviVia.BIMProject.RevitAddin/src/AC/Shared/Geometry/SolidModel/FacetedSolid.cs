@@ -11,14 +11,6 @@ namespace AC.Shared.Geometry.SolidModel
     {
         #region Constructors
         /// <summary>
-        /// Initializes a new, empty instance of the <see cref="FacetedSolid"/> class.
-        /// </summary>
-        public FacetedSolid()
-            : this(new List<Vector3>(), new List<List<int>>())
-        {
-        }
-
-        /// <summary>
         /// Initializes a new instance of the <see cref="FacetedSolid"/> class.
         /// </summary>
         /// <param name="vertices">The vertices.</param>

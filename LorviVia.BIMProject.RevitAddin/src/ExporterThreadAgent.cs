@@ -592,7 +592,7 @@ namespace LorviVia.BIMProject.RevitAddin
             }
             else if (element is Autodesk.Revit.DB.Architecture.TopographySurface)
             {
-                AddTopologicalEntity(model, revitDocument, element, ref geometryElement, ref processedIDs);
+                AddTopographyEntity(model, revitDocument, element, ref geometryElement, ref processedIDs);
             }
             else if (element is Wall && ((Wall)element).CurtainGrid != null)
             {
@@ -1096,7 +1096,7 @@ namespace LorviVia.BIMProject.RevitAddin
         /// Exports a topography surface. Only the first geometry object that converts to a mesh is
         /// exported, then the method returns, and no parent assembly is attached.
         /// </summary>
-        private void AddTopologicalEntity(StruWalkerModel model, UIDocument revitDocument, Element element, ref GeometryElement referenceElement, ref HashSet<string> processedIDs)
+        private void AddTopographyEntity(StruWalkerModel model, UIDocument revitDocument, Element element, ref GeometryElement referenceElement, ref HashSet<string> processedIDs)
         {
             // Create new geometry options for this element
             Options opts = mRevitDocument.Application.Application.Create.NewGeometryOptions();
